@@ -1,0 +1,9 @@
+namespace Jaltelio.Common.Logic.SoftwareAccessHelper
+{
+    public static class Updater
+    {
+        public static void CheckAndUpdate()
+        {
+        }
+    }
+}
