@@ -10,6 +10,8 @@ namespace Jaltelio.Common.Tests
         {
             Assert.Equal(LocalServer.Url + "MeterProcessState/api/SoftwareAccess/GetVersionIsValid", ServiceUrls.GetSoftwareStartUpAccessUrl());
             Assert.Equal("http://web01.example/MeterProcessState/api/FileUpToDate/GetLutFiles", ServiceUrls.GetLutUrl());
+            Assert.StartsWith("https://", ServiceUrls.GenesisGetPasswordServiceUrl());
+            Assert.StartsWith("https://", ServiceUrls.GenesisSetPasswordServiceUrl());
         }
 
         [Fact]

@@ -11,6 +11,8 @@ namespace Jaltelio.Common.CommonCore.Configuration
         #region Core Service URLs
 
         private const string ServerDns = "http://web01.example";
+        // Device passwords are only sent over HTTPS.
+        private const string SecureServerDns = "https://web01.example";
         private const string ProductionUiServerDns = "http://web01.example/LaaProductionWeb";
         private static readonly string DefaultInspectCordonelRequirementInfoUrl = $"{ProductionUiServerDns}/";
         private static readonly string DefaultEolDataForSentinelServiceUrl = $"{ProductionUiServerDns}/api/cordonel/eolprogress/";
@@ -76,13 +78,13 @@ namespace Jaltelio.Common.CommonCore.Configuration
         private static readonly string DefaultGenesisSetPickingStateServiceUrl =
             $"{ServerDns}/MeterProcessState/api/ProccesState/SetPickingState?PcbID="; 
         private static readonly string DefaultGenesisGetPasswordServiceUrl =
-            $"{ServerDns}/MeterProcessState/api/Password/GetPassword?PcbId="; 
+            $"{SecureServerDns}/MeterProcessState/api/Password/GetPassword?PcbId="; 
         private static readonly string DefaultGenesisSetPasswordServiceUrl =
-            $"{ServerDns}/MeterProcessState/api/Password/setpassword?PcbId=";
+            $"{SecureServerDns}/MeterProcessState/api/Password/setpassword?PcbId=";
         public static readonly string PickingURL_GetPcbInfoPicking =
             $"{ServerDns}/MeterProcessState/api/LuController/GetPcbInfoPicking?PcbId=";
 
-        private static readonly string DefaultGenesisPasswordContainerServiceUrl = $"{ServerDns}/MeterProcessState/api/Password/GetPasswordHashFileContent?PcbId=";
+        private static readonly string DefaultGenesisPasswordContainerServiceUrl = $"{SecureServerDns}/MeterProcessState/api/Password/GetPasswordHashFileContent?PcbId=";
 
         // Marriage
         private static readonly string DefaultMarriageServiceUrl = $"{ServerDns}/MeterProcessState/api/Marriage/";
