@@ -12,7 +12,8 @@ namespace Jaltelio.Common.Tests
 {
     /// <summary>
     /// An HTTP server on 127.0.0.1 that answers every request with the status and body a test gives
-    /// and records what it received.
+    /// and records what it received. The next LateNext requests are answered a second late, each on
+    /// its own thread, so a caller's timeout or retry can be seen.
     /// </summary>
     internal sealed class LocalServer : IDisposable
     {
@@ -33,6 +34,14 @@ namespace Jaltelio.Common.Tests
 
         public int Status;
         public string Body;
+        public int LateNext;
+
+        static LocalServer()
+        {
+            // Mono keeps a connection slot taken after a request times out, and two slots are the
+            // default for a host.
+            ServicePointManager.DefaultConnectionLimit = 50;
+        }
 
         public LocalServer(int status = 200, string body = "")
         {
@@ -73,11 +82,28 @@ namespace Jaltelio.Common.Tests
                         Body = body.ToArray()
                     });
                 }
+                var late = LateNext > 0;
+                if (late)
+                    LateNext--;
+                ThreadPool.QueueUserWorkItem(_ => Answer(context, late));
+            }
+        }
+
+        private void Answer(HttpListenerContext context, bool late)
+        {
+            if (late)
+                Thread.Sleep(1000);
+            try
+            {
                 var answer = Encoding.UTF8.GetBytes(Body);
                 context.Response.StatusCode = Status;
                 context.Response.ContentLength64 = answer.Length;
                 context.Response.OutputStream.Write(answer, 0, answer.Length);
                 context.Response.Close();
+            }
+            catch (Exception)
+            {
+                // The caller stopped waiting.
             }
         }
 

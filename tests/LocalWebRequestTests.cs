@@ -62,6 +62,9 @@ namespace Jaltelio.Common.Tests
                 Assert.True(LocalWebRequest.PostRequestAsync(Url, null, Item));
                 Assert.Equal("done", LocalWebRequest.PostRequestAsyncAndGetContent(Url, null, Item));
                 Assert.Equal("done", LocalWebRequest.PostRequestAndGetResponseAsync(Url, null, Item).Content);
+
+                server.LateNext = 1;
+                Assert.False(LocalWebRequest.PostRequestAsync(Url, 200, Item));
             }
         }
 
@@ -106,6 +109,12 @@ namespace Jaltelio.Common.Tests
                 part = Part(server.Last, "odd");
                 Assert.Equal("upload.bin", part.Item1);
                 Assert.Equal(content, part.Item2);
+
+                server.LateNext = 3;
+                Assert.False(LocalWebRequest.PostBinaryFileRequestAsync(Url, "late.bin", content, out response, 200));
+                Assert.False(LocalWebRequest.PostBinaryFileRequestAsync(Url, "late.bin", content, 200));
+                Assert.Equal(0, (int)LocalWebRequest.PostBinaryRequestAndGetResponseAsync(Url, 200,
+                    new Dictionary<string, string> { { "odd", path } }).StatusCode);
             }
         }
 
@@ -161,6 +170,17 @@ namespace Jaltelio.Common.Tests
                 Assert.Equal("missing", LocalWebRequest.DeleteRequestWithError(Url, out var code, 2000));
                 Assert.Equal(404, code);
                 Assert.Equal("WebRequest Status 404", Assert.Throws<ApplicationException>(() => LocalWebRequest.DeleteRequest(Url, 2000)).Message);
+            }
+        }
+
+        [Fact]
+        public void GetAndDelete_FirstAttemptUnanswered_RetrySucceeds()
+        {
+            using (var server = new LocalServer(200, "value") { LateNext = 1 })
+            {
+                Assert.Equal("value", LocalWebRequest.GetRequest(Url, 300));
+                server.LateNext = 1;
+                Assert.Equal("value", LocalWebRequest.DeleteRequest(Url, 300));
             }
         }
 
@@ -227,6 +247,10 @@ namespace Jaltelio.Common.Tests
                 reply = Url.GetAsJson<Model>();
                 Assert.Equal(HttpStatusCode.InternalServerError, reply.HttpStatusCode);
                 Assert.Contains("Exception", reply.Errors.Keys);
+
+                server.Status = 200;
+                server.LateNext = 1;
+                Assert.Equal(0, (int)Url.GetAsJson<Model>(timeoutMs: 200).HttpStatusCode);
             }
         }
     }

@@ -87,7 +87,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         }
 
         /// <summary>
-        /// Sends content as one multipart part named "file". timeoutMs is not applied.
+        /// Sends content as one multipart part named "file", with timeoutMs as the request timeout.
         /// </summary>
         public static bool PostBinaryFileRequestAsync(string url, string fileName, byte[] content, out string response, int? timeoutMs = null)
         {
@@ -95,6 +95,10 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
             {
                 var client = new RestClient(url);
                 var requestBinary = new RestRequest(Method.POST);
+                if (timeoutMs.HasValue)
+                {
+                    requestBinary.Timeout = timeoutMs.Value;
+                }
                 // This sets a process-wide flag, so it changes every later request in the process,
                 // not just this one.
                 ServicePointManager.Expect100Continue = false;
@@ -129,7 +133,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         }
 
         /// <summary>
-        /// Same upload without returning the body; timeoutMs is not applied here either.
+        /// Same upload without returning the body.
         /// </summary>
         public static bool PostBinaryFileRequestAsync(string url, string fileName, byte[] content, int? timeoutMs = null)
         {
@@ -137,6 +141,10 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
             {
                 var client = new RestClient(url);
                 var requestBinary = new RestRequest(Method.POST);
+                if (timeoutMs.HasValue)
+                {
+                    requestBinary.Timeout = timeoutMs.Value;
+                }
                 ServicePointManager.Expect100Continue = false;
                 requestBinary.AddHeader("Content-Type", "multipart/form-data");
                 requestBinary.Files.Add(new FileParameter
@@ -173,6 +181,10 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
             {
                 var client = new RestClient(url);
                 var requestBinary = new RestRequest(Method.POST);
+                if (timeoutMs.HasValue)
+                {
+                    requestBinary.Timeout = timeoutMs.Value;
+                }
                 ServicePointManager.Expect100Continue = false;
                 if (header != null)
                 {
@@ -216,17 +228,20 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         {
             try
             {
-                var client = new HttpClient();
-                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                client.Timeout = TimeSpan.FromMilliseconds(timeoutMs);
+                using (var client = new HttpClient())
+                {
+                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                    client.Timeout = TimeSpan.FromMilliseconds(timeoutMs);
 
-                // A null json is serialized as the literal text null.
-                var content = new StringContent(JsonConvert.SerializeObject(json, Formatting.Indented));
-                content.Headers.ContentType = new MediaTypeWithQualityHeaderValue("application/json");
-                var response = client.PostAsync($"{url}", content).Result;
-
-                httpStatus = response.StatusCode;
-                return response.Content.ReadAsStringAsync().Result;
+                    // A null json is serialized as the literal text null.
+                    var content = new StringContent(JsonConvert.SerializeObject(json, Formatting.Indented));
+                    content.Headers.ContentType = new MediaTypeWithQualityHeaderValue("application/json");
+                    using (var response = client.PostAsync($"{url}", content).Result)
+                    {
+                        httpStatus = response.StatusCode;
+                        return response.Content.ReadAsStringAsync().Result;
+                    }
+                }
             }
 
             catch (Exception exception)
@@ -244,15 +259,18 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         {
             try
             {
-                // A new HttpClient is created for every call.
-                var client = new HttpClient();
-                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                client.Timeout = TimeSpan.FromMilliseconds(timeoutMs);
+                // A new HttpClient is created for every call, and disposed with its response.
+                using (var client = new HttpClient())
+                {
+                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                    client.Timeout = TimeSpan.FromMilliseconds(timeoutMs);
 
-                var response = client.GetAsync($"{url}").Result;
-
-                httpStatus = response.StatusCode;
-                return response.Content.ReadAsStringAsync().Result;
+                    using (var response = client.GetAsync($"{url}").Result)
+                    {
+                        httpStatus = response.StatusCode;
+                        return response.Content.ReadAsStringAsync().Result;
+                    }
+                }
             }
 
             catch (Exception exception)
@@ -273,6 +291,10 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
 
                 ServicePointManager.Expect100Continue = false;
                 var requestModel = new RestRequest(Method.POST);
+                if (timeoutMs.HasValue)
+                {
+                    requestModel.Timeout = timeoutMs.Value;
+                }
                 if (header != null)
                 {
                     foreach (var varHeader in header)
@@ -421,8 +443,10 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
                 return response.Content;
             }
             // The retry goes through DeleteRequest, which throws unless it gets 200, so a second
-            // failure raises instead of returning.
-            return DeleteRequest(url, timeoutMs, header, true);
+            // failure raises instead of returning, and a return means the retry got 200.
+            var retried = DeleteRequest(url, timeoutMs, header, true);
+            errorCode = 200;
+            return retried;
         }
 
         /// <summary>
@@ -482,8 +506,10 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
             }
 
             // The retry goes through GetRequest, so if it also fails it throws rather than setting
-            // errorCode.
-            return GetRequest(url, timeoutMs, header, true);
+            // errorCode; if it returns, it got 200.
+            var retried = GetRequest(url, timeoutMs, header, true);
+            errorCode = 200;
+            return retried;
         }
 
         
@@ -498,6 +524,10 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
             {
                 var client = new RestClient(url);
                 var request = new RestRequest(method);
+                if (timeoutMs.HasValue)
+                {
+                    request.Timeout = timeoutMs.Value;
+                }
                 // The default headers are added before headersHandler runs, so if the handler sets
                 // the same header again it is added a second time rather than replacing the first.
                 var headers = new RestRequestHeaders(request)

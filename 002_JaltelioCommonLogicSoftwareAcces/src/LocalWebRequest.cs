@@ -87,6 +87,8 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
                 var restClient = new RestClient(url);
 
                 var request = new RestRequest(Method.POST);
+                if (timeoutMs.HasValue)
+                    request.Timeout = timeoutMs.Value;
 
                 // This is process-wide: it turns off the Expect: 100-continue handshake for every
                 // later request through ServicePointManager, not only this one.
@@ -132,6 +134,8 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
                 var restClient = new RestClient(url);
 
                 var request = new RestRequest(Method.POST);
+                if (timeoutMs.HasValue)
+                    request.Timeout = timeoutMs.Value;
 
                 ServicePointManager.Expect100Continue = false;
 
@@ -171,6 +175,8 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
                 var restClient = new RestClient(url);
 
                 var request = new RestRequest(Method.POST);
+                if (timeoutMs.HasValue)
+                    request.Timeout = timeoutMs.Value;
 
                 ServicePointManager.Expect100Continue = false;
 
@@ -212,16 +218,20 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         {
             try
             {
-                HttpClient event_log = new HttpClient();
-                event_log.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
-                event_log.Timeout = TimeSpan.FromMilliseconds(timeoutMs);
-                // A null json serializes to "null", which is still posted.
-                var jsonString = Newtonsoft.Json.JsonConvert.SerializeObject(json, Formatting.Indented);
-                StringContent FullContent = new StringContent(jsonString);
-                FullContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json");
-                var response = event_log.PostAsync(url, FullContent).Result;
-                httpStatus = response.StatusCode;
-                return response.Content.ReadAsStringAsync().Result;
+                using (HttpClient event_log = new HttpClient())
+                {
+                    event_log.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
+                    event_log.Timeout = TimeSpan.FromMilliseconds(timeoutMs);
+                    // A null json serializes to "null", which is still posted.
+                    var jsonString = Newtonsoft.Json.JsonConvert.SerializeObject(json, Formatting.Indented);
+                    StringContent FullContent = new StringContent(jsonString);
+                    FullContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json");
+                    using (var response = event_log.PostAsync(url, FullContent).Result)
+                    {
+                        httpStatus = response.StatusCode;
+                        return response.Content.ReadAsStringAsync().Result;
+                    }
+                }
             }
             catch (Exception ex)
             {
@@ -237,12 +247,16 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         {
             try
             {
-                HttpClient event_log = new HttpClient();
-                event_log.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
-                event_log.Timeout = TimeSpan.FromMilliseconds(timeoutMs);
-                var response = event_log.GetAsync(url).Result;
-                httpStatus = response.StatusCode;
-                return response.Content.ReadAsStringAsync().Result;
+                using (HttpClient event_log = new HttpClient())
+                {
+                    event_log.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
+                    event_log.Timeout = TimeSpan.FromMilliseconds(timeoutMs);
+                    using (var response = event_log.GetAsync(url).Result)
+                    {
+                        httpStatus = response.StatusCode;
+                        return response.Content.ReadAsStringAsync().Result;
+                    }
+                }
             }
             catch (Exception ex)
             {
@@ -262,6 +276,8 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
                 restClient.AddDefaultHeader("Accept", "application/json");
                 ServicePointManager.Expect100Continue = false;
                 var request = new RestRequest(Method.POST);
+                if (timeoutMs.HasValue)
+                    request.Timeout = timeoutMs.Value;
                 if (header != null)
                 {
                     foreach (var item in header)
@@ -403,8 +419,12 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
             {
                 return response.Content;
             }
-            else
-                return isRetry ? response.Content : DeleteRequest(url, timeoutMs, header, true);
+            else if (isRetry)
+                return response.Content;
+            // DeleteRequest returns only when the retry got 200.
+            var retried = DeleteRequest(url, timeoutMs, header, true);
+            errorCode = 200;
+            return retried;
         }
 
         /// <summary>
@@ -454,8 +474,12 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
             {
                 return response.Content;
             }
-            else
-                return isRetry ? response.Content : GetRequest(url, timeoutMs, header, true);
+            else if (isRetry)
+                return response.Content;
+            // GetRequest returns only when the retry got 200.
+            var retried = GetRequest(url, timeoutMs, header, true);
+            errorCode = 200;
+            return retried;
         }
 
         /// <summary>
@@ -469,6 +493,8 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
             {
                 var restClient = new RestClient(url);
                 var request = new RestRequest(method);
+                if (timeoutMs.HasValue)
+                    request.Timeout = timeoutMs.Value;
                 var headers = new RestRequestHeaders(request)
                 {
                     ContentType = "application/json",
