@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using RestSharp;
 using System.Net;
 using System.Net.Http;
@@ -14,13 +13,12 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// responseCode receives the numeric status. ex is set only on 500 or on an exception; for
         /// any other non-OK status it keeps what the caller passed in.
         /// </summary>
-        public static bool PostRequestAsync(string url, ref int responseCode, ref Exception ex, int? timeoutMs = default(int?), object json = null, Dictionary<string, string> header = null)
+        public static bool PostRequestAsync(string url, ref int responseCode, ref Exception ex, int? timeoutMs = null, object json = null, Dictionary<string, string> header = null)
         {
             try
             {
                 var response = PostRequestAndGetResponseAsync(url, timeoutMs, json, header);
-                // For an enum, GetHashCode yields its underlying int, e.g. 404 for NotFound.
-                responseCode = response.StatusCode.GetHashCode();
+                responseCode = (int)response.StatusCode;
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
                     return true;
@@ -42,7 +40,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// <summary>
         /// True only for 200; any other status or any exception gives false.
         /// </summary>
-        public static bool PostRequestAsync(string url, int? timeoutMs = default(int?), object json = null, Dictionary<string, string> header = null)
+        public static bool PostRequestAsync(string url, int? timeoutMs = null, object json = null, Dictionary<string, string> header = null)
         {
             try
             {
@@ -61,7 +59,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// Returns the body only on 200, otherwise an empty string, so an empty OK body looks the
         /// same as a failure.
         /// </summary>
-        public static string PostRequestAsyncAndGetContent(string url, int? timeoutMs = default(int?), object json = null, Dictionary<string, string> header = null)
+        public static string PostRequestAsyncAndGetContent(string url, int? timeoutMs = null, object json = null, Dictionary<string, string> header = null)
         {
             try
             {
@@ -80,7 +78,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// Sends content as one multipart part named "file". response gets the body, or empty on
         /// exception; true only on 200.
         /// </summary>
-        public static bool PostBinaryFileRequestAsync(string url, string fileName, byte[] content, out string response, int? timeoutMs = default(int?))
+        public static bool PostBinaryFileRequestAsync(string url, string fileName, byte[] content, out string response, int? timeoutMs = null)
         {
             try
             {
@@ -117,7 +115,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
 
                 return bodyResponse.StatusCode == HttpStatusCode.OK;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 response = string.Empty;
                 return false;
@@ -127,7 +125,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// <summary>
         /// Same upload as the overload above, reporting only whether the status was 200.
         /// </summary>
-        public static bool PostBinaryFileRequestAsync(string url, string fileName, byte[] content, int? timeoutMs = default(int?))
+        public static bool PostBinaryFileRequestAsync(string url, string fileName, byte[] content, int? timeoutMs = null)
         {
             try
             {
@@ -159,7 +157,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
 
                 return response.StatusCode == HttpStatusCode.OK;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return false;
             }
@@ -168,7 +166,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// Each files entry maps a form field name to a file path read from disk. Exceptions become
         /// a 500 response carrying the exception text.
         /// </summary>
-        public static IRestResponse PostBinaryRequestAndGetResponseAsync(string url, int? timeoutMs = default(int?), Dictionary<string, string> files = null, Dictionary<string, string> header = null)
+        public static IRestResponse PostBinaryRequestAndGetResponseAsync(string url, int? timeoutMs = null, Dictionary<string, string> files = null, Dictionary<string, string> header = null)
         {
             try
             {
@@ -199,8 +197,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
                         request.AddFile(item.Key, item.Value);
                     }
                 }
-                var response = restClient.ExecuteAsPost(request, Method.POST.ToString());
-                return response;
+                return restClient.ExecuteAsPost(request, Method.POST.ToString());
             }
             catch (Exception ex)
             {
@@ -218,15 +215,14 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         {
             try
             {
-                using (HttpClient event_log = new HttpClient())
+                using (HttpClient client = new HttpClient())
                 {
-                    event_log.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
-                    event_log.Timeout = TimeSpan.FromMilliseconds(timeoutMs);
+                    client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
+                    client.Timeout = TimeSpan.FromMilliseconds(timeoutMs);
                     // A null json serializes to "null", which is still posted.
-                    var jsonString = Newtonsoft.Json.JsonConvert.SerializeObject(json, Formatting.Indented);
-                    StringContent FullContent = new StringContent(jsonString);
-                    FullContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json");
-                    using (var response = event_log.PostAsync(url, FullContent).Result)
+                    StringContent content = new StringContent(JsonConvert.SerializeObject(json, Formatting.Indented));
+                    content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json");
+                    using (var response = client.PostAsync(url, content).Result)
                     {
                         httpStatus = response.StatusCode;
                         return response.Content.ReadAsStringAsync().Result;
@@ -247,11 +243,11 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         {
             try
             {
-                using (HttpClient event_log = new HttpClient())
+                using (HttpClient client = new HttpClient())
                 {
-                    event_log.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
-                    event_log.Timeout = TimeSpan.FromMilliseconds(timeoutMs);
-                    using (var response = event_log.GetAsync(url).Result)
+                    client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
+                    client.Timeout = TimeSpan.FromMilliseconds(timeoutMs);
+                    using (var response = client.GetAsync(url).Result)
                     {
                         httpStatus = response.StatusCode;
                         return response.Content.ReadAsStringAsync().Result;
@@ -268,7 +264,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// Exceptions never escape: they become a 500 response with the exception text as content,
         /// which the PostRequest wrappers treat like a server error.
         /// </summary>
-        public static IRestResponse PostRequestAndGetResponseAsync(string url, int? timeoutMs = default(int?), object json = null, Dictionary<string, string> header = null)
+        public static IRestResponse PostRequestAndGetResponseAsync(string url, int? timeoutMs = null, object json = null, Dictionary<string, string> header = null)
         {
             try
             {
@@ -293,8 +289,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
                 // Without json the POST is sent with no body.
                 if (json != null)
                     request.AddJsonBody(json);
-                var response = restClient.ExecuteAsPost(request, Method.POST.ToString());
-                return response;
+                return restClient.ExecuteAsPost(request, Method.POST.ToString());
 
 
             }
@@ -311,22 +306,22 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// Extension on the URL string; AsJson decides whether json goes in the body or the query
         /// string.
         /// </summary>
-        public static HttpResponse<T> DeleteAsJson<T>(this string url, object json = null, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = default(int?))
+        public static HttpResponse<T> DeleteAsJson<T>(this string url, object json = null, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = null)
         {
             return Method.DELETE.AsJson<T>(url, headersHandler, json, timeoutMs);
         }
 
-        public static HttpResponse<T> GetAsJson<T>(this string url, object json = null, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = default(int?))
+        public static HttpResponse<T> GetAsJson<T>(this string url, object json = null, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = null)
         {
             return Method.GET.AsJson<T>(url, headersHandler, json, timeoutMs);
         }
 
-        public static HttpResponse<T> PostAsJson<T>(this string url, object json = null, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = default(int?))
+        public static HttpResponse<T> PostAsJson<T>(this string url, object json = null, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = null)
         {
             return Method.POST.AsJson<T>(url, headersHandler, json, timeoutMs);
         }
 
-        public static HttpResponse<T> PutAsJson<T>(this string url, object json = null, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = default(int?))
+        public static HttpResponse<T> PutAsJson<T>(this string url, object json = null, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = null)
         {
             return Method.PUT.AsJson<T>(url, headersHandler, json, timeoutMs);
         }
@@ -334,7 +329,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// <summary>
         /// Json in parameter
         /// </summary>
-        public static HttpResponse<T> DeleteAsJson<T>(this object json, string url, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = default(int?))
+        public static HttpResponse<T> DeleteAsJson<T>(this object json, string url, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = null)
         {
             return Method.DELETE.AsJson<T>(url, headersHandler, json, timeoutMs);
         }
@@ -342,7 +337,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// <summary>
         /// Json in parameter
         /// </summary>
-        public static HttpResponse<T> GetAsJson<T>(this object json, string url, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = default(int?))
+        public static HttpResponse<T> GetAsJson<T>(this object json, string url, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = null)
         {
             return Method.GET.AsJson<T>(url, headersHandler, json, timeoutMs);
         }
@@ -350,7 +345,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// <summary>
         /// Same as the string extension GetAsJson with no model.
         /// </summary>
-        public static HttpResponse<T> GetAsJson<T>(string url, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = default(int?))
+        public static HttpResponse<T> GetAsJson<T>(string url, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = null)
         {
             return Method.GET.AsJson<T>(url, headersHandler, null, timeoutMs);
         }
@@ -358,7 +353,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// <summary>
         /// Json in parameter
         /// </summary>
-        public static HttpResponse<T> PostAsJson<T>(this object json, string url, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = default(int?))
+        public static HttpResponse<T> PostAsJson<T>(this object json, string url, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = null)
         {
             return Method.POST.AsJson<T>(url, headersHandler, json, timeoutMs);
         }
@@ -366,7 +361,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// <summary>
         /// Json in parameter
         /// </summary>
-        public static HttpResponse<T> PutAsJson<T>(this object json, string url, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = default(int?))
+        public static HttpResponse<T> PutAsJson<T>(this object json, string url, Action<RestRequestHeaders> headersHandler = null, int? timeoutMs = null)
         {
             return Method.PUT.AsJson<T>(url, headersHandler, json, timeoutMs);
         }
@@ -374,7 +369,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// Throws ApplicationException for any status but 200, including 0 when no HTTP response
         /// came back.
         /// </summary>
-        public static string DeleteRequest(string url, int? timeoutMs = default(int?), Dictionary<string, string> header = null, bool isRetry = false)
+        public static string DeleteRequest(string url, int? timeoutMs = null, Dictionary<string, string> header = null, bool isRetry = false)
         {
             int errorCode;
             var res = DeleteRequestWithError(url, out errorCode, timeoutMs, header, isRetry);
@@ -385,7 +380,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
             return res;
         }
 
-        public static string DeleteRequestWithError(string url, out int errorCode, int? timeoutMs = default(int?), Dictionary<string, string> header = null, bool isRetry = false)
+        public static string DeleteRequestWithError(string url, out int errorCode, int? timeoutMs = null, Dictionary<string, string> header = null, bool isRetry = false)
         {
             var restClient = new RestClient(url);
             var request = new RestRequest(Method.DELETE);
@@ -407,7 +402,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
             request.AddHeader("Accept", "application/json");
 
             var response = restClient.Execute(request);
-            errorCode = response.StatusCode.GetHashCode();
+            errorCode = (int)response.StatusCode;
             // Any real HTTP status returns the body as is, and errorCode tells the caller what it
             // was. Only status 0, meaning no response such as a timeout or connection failure, is
             // retried, and only once.
@@ -430,7 +425,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// <summary>
         /// Same timeout, header, retry and error rules as the DELETE pair.
         /// </summary>
-        public static string GetRequest(string url, int? timeoutMs = default(int?), Dictionary<string, string> header = null, bool isRetry = false)
+        public static string GetRequest(string url, int? timeoutMs = null, Dictionary<string, string> header = null, bool isRetry = false)
         {
             int errorCode;
             var res = GetRequestWithError(url, out errorCode, timeoutMs, header, isRetry);
@@ -445,7 +440,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// Status 0 is retried once through GetRequest, so a second attempt that is not 200 throws
         /// from here instead of returning.
         /// </summary>
-        public static string GetRequestWithError(string url, out int errorCode, int? timeoutMs = default(int?), Dictionary<string, string> header = null, bool isRetry = false)
+        public static string GetRequestWithError(string url, out int errorCode, int? timeoutMs = null, Dictionary<string, string> header = null, bool isRetry = false)
         {
             var restClient = new RestClient(url);
             var request = new RestRequest(Method.GET);
@@ -465,7 +460,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
             request.AddHeader("Accept", "application/json");
 
             var response = restClient.Get(request);
-            errorCode = response.StatusCode.GetHashCode();
+            errorCode = (int)response.StatusCode;
             if (response.StatusCode == HttpStatusCode.OK)
             {
                 return response.Content;
@@ -486,7 +481,7 @@ namespace Jaltelio.Common.Logic.SoftwareAccessHelper
         /// Core of the AsJson helpers. JSON Content-Type and Accept are set first, and
         /// headersHandler runs afterwards so it can add headers such as Authorization.
         /// </summary>
-        private static HttpResponse<T> AsJson<T>(this Method method, string url, Action<RestRequestHeaders> headersHandler = null, object model = null, int? timeoutMs = default(int?))
+        private static HttpResponse<T> AsJson<T>(this Method method, string url, Action<RestRequestHeaders> headersHandler = null, object model = null, int? timeoutMs = null)
         {
             var result = new HttpResponse<T>();
             try
