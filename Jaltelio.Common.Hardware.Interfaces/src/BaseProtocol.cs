@@ -103,8 +103,7 @@ namespace Jaltelio.Common.Hardware.Interfaces.Protocols.ProtocolCore
                     _onSyncDecodingThread.WaitOne();
                 }
             }
-            catch
-            (ThreadAbortException)
+            catch (ThreadAbortException)
             {
                 //do nothing
             }
